@@ -49,6 +49,7 @@ namespace FL600.Tests
             string root = TestData.NewFolder();
             FrmMain main = TestData.Start(root);
             Assert.True(File.Exists(main.m_sDataBaseFileDir));
+            Assert.Equal(main.liCurrentLan[109], main.Controls.OfType<Button>().Single().Text);
             Assert.Null(Import(main, TestData.Profile(root, "Office")));
             Assert.Null(Import(main, TestData.Profile(root, "Game", commands: "<Commands><Command Name=\"Mute\" Code=\"41\" /></Commands>")));
 
@@ -86,6 +87,7 @@ namespace FL600.Tests
             Assert.Equal("2", xml.ReadCurMouseMode(file));
             Assert.Equal(new[] { 2, 4, 6, 8, 0, 0 }, main.setupFrm._setupData);
             Assert.Equal(1, main.m_bdpilevel);
+            Assert.Equal(Color.Gold, main.setupFrm.Controls[1].ForeColor);
             Assert.Equal(1, main.mousemodeex);
             main.Close();
         }
