@@ -473,7 +473,7 @@ namespace FL600
                 CurrentLan = DefaultLanName;
             }
             // Only Chinese and English have a template. For any other language the read path names
-            // no file, the read fails silently, and an empty file is written.
+            // no file, the read fails, nothing is written and an empty path is returned.
             switch(CurrentLan)
             {
                 case "Chinese":
@@ -508,6 +508,10 @@ namespace FL600
             }
             catch (Exception e)
             {
+                return string.Empty;
+            }
+            finally
+            {
                 if (sr != null) sr.Close();
             }
             // liContent needs at least 10 entries, or the indexing throws. Replacements run in
@@ -531,6 +535,7 @@ namespace FL600
             }
             catch (Exception e)
             {
+                return string.Empty;
             }
             finally
             {
@@ -568,7 +573,7 @@ namespace FL600
         public string GetIconASC(string ConfigPicDir)
         {
             // The whole file is read into memory. Its length must fit an Int32.
-            FileStream fs = new FileStream(ConfigPicDir, FileMode.Open);
+            FileStream fs = new FileStream(ConfigPicDir, FileMode.Open, FileAccess.Read);
             BinaryReader br = new BinaryReader(fs);
             ///创建字节数组，长度为文件长度
             byte[] b = new byte[br.BaseStream.Length];
@@ -638,16 +643,16 @@ namespace FL600
             //                http 或https开头:    ([\w-]+\.)+[\w-]+(/[\w- ./?%&=]*)?
             //                没有http开头的：    ([\w-]+\.)+[\w-]+(/[\w- ./?%&=]*)? 
 
-            iscorrect = System.Text.RegularExpressions.Regex.IsMatch(str_url, @"^http(s)?://([\w-]+\.)+[\w-]+(/[\w- ./?%&=]*)?");
+            iscorrect = System.Text.RegularExpressions.Regex.IsMatch(str_url, @"^http(s)?://([\w-]+\.)+[\w-]+(/[\w- ./?%&=]*)?$");
 
             if (iscorrect == true) return iscorrect;
 
 
-            //没有http开头的：    ^([\w-]+\.)+[\w-]+(/[\w- ./?%&=]*)?
+            //没有http开头的：    ^([\w-]+\.)+[\w-]+(/[\w- ./?%&=]*)?$
 
 
 
-            iscorrect = System.Text.RegularExpressions.Regex.IsMatch(str_url, @"^([\w-]+\.)+[\w-]+(/[\w- ./?%&=]*)?");
+            iscorrect = System.Text.RegularExpressions.Regex.IsMatch(str_url, @"^([\w-]+\.)+[\w-]+(/[\w- ./?%&=]*)?$");
             if (iscorrect == true) return iscorrect;
             return iscorrect;
         }

@@ -83,6 +83,12 @@ namespace FL600.Tests
             Assert.Contains("<td>模式2</td>", page);
             Assert.DoesNotContain("Content<", page);
             Assert.DoesNotContain("Mode", page);
+
+            string noTemplate = TestData.NewFolder();
+            common.HtmlFolderDir = noTemplate;
+            common.UserHtmlFolderDir = noTemplate;
+            Assert.Equal("", common.WriteFile("2", content));
+            Assert.Empty(Directory.GetFiles(noTemplate));
         }
 
         [Fact]
@@ -91,7 +97,9 @@ namespace FL600.Tests
             string file = Path.Combine(TestData.NewFolder(), "icon.png");
             File.WriteAllBytes(file, Convert.FromBase64String(TestData.IconBase64(Color.Gold)));
             Common common = new Common();
-            string base64 = common.GetIconASC(file);
+            string base64;
+            // Another reader that lets others only read the file, as a read-only file does.
+            using (File.OpenRead(file)) base64 = common.GetIconASC(file);
             Assert.Equal(File.ReadAllBytes(file), Convert.FromBase64String(base64));
             Assert.Equal(Color.Gold.ToArgb(), Colour(common.LoadConfigIcon(base64)));
         }

@@ -120,6 +120,7 @@ namespace FL600.MainConfigFileBox
 				this.m_sConfigName = Path.GetFileNameWithoutExtension(this.m_sConfigDir);
 				this.textPutinDir.Text = this.m_sConfigDir;
 			}
+			openFileDialog.Dispose();
 		}
 		
 		private void btnOK_Click(object sender, EventArgs e)
@@ -154,8 +155,9 @@ namespace FL600.MainConfigFileBox
 							this._mycommandFrm.m_sSeltCogName = this.m_sConfigName;
 							this._mycommandFrm.m_sSeltCogDir = text2;
 							string text3 = this._myXml.ReadCurMouseMode(text2);
-							// Convert.ToInt16 throws on non-numeric text and returns 0 for null.
-							int startIndex = Convert.ToInt16(text3);
+							// Non-numeric text or null gives 0, so the copy takes the mouse's mode.
+							int startIndex;
+							int.TryParse(text3, out startIndex);
 							// This must run before LoadSetup, because it may rewrite the copy's
 							// DPI and mode.
 							this.SetCurSetupPutin(startIndex,text2);
