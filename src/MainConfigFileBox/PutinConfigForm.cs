@@ -125,8 +125,6 @@ namespace FL600.MainConfigFileBox
 		
 		private void btnOK_Click(object sender, EventArgs e)
 		{
-			bool flag = true;
-			bool flag2 = true;
 			// An empty name means no file has been picked yet.
 			if (this.m_sConfigName.Length > 0)
 			{
@@ -137,31 +135,31 @@ namespace FL600.MainConfigFileBox
 					// profiles pass this check per opening of the dialog.
 					if (this.m_nconfigfilesnum < 8)
 					{
-						string text = this._myXml.ReadMouseName(this.m_sConfigDir);
+						string mouseName = this._myXml.ReadMouseName(this.m_sConfigDir);
 						// Only files whose mouse name equals entry 0 of the current language list
 						// are accepted.
-						if (text == FrmMain.FrmMy.liCurrentLan[0])
+						if (mouseName == FrmMain.FrmMy.liCurrentLan[0])
 						{
 							this.m_sConfigIcon = this._myXml.ReadConfigDetail(this.m_sConfigDir);
-							string text2 = FrmMain.FrmMy.m_sXmlFolderDir + "\\" + this.m_sConfigFile;
+							string configCopyDir = FrmMain.FrmMy.m_sXmlFolderDir + "\\" + this.m_sConfigFile;
 							// The current count doubles as the new entry's zero-based slot, e.g.
 							// three existing profiles put this one in slot 3.
-							this._mycommandFrm.AddConfigImg(this.m_nconfigfilesnum, this.m_sConfigName, this.m_sConfigIcon, flag, flag2);
+							this._mycommandFrm.AddConfigImg(this.m_nconfigfilesnum, this.m_sConfigName, this.m_sConfigIcon, true, true);
 							this._myXml.WriteMenu(FrmMain.FrmMy.m_sDataBaseFileDir,this.m_sConfigName, this.m_sConfigIcon);
 							// Overwrite is on, so a same-named file already in the profile folder
 							// is replaced. Steps after this read the copy, not the picked file.
-							File.Copy(this.m_sConfigDir, text2, true);
-							this.UpdateCommands(this.m_sConfigName, text2);
+							File.Copy(this.m_sConfigDir, configCopyDir, true);
+							this.UpdateCommands(this.m_sConfigName, configCopyDir);
 							this._mycommandFrm.m_sSeltCogName = this.m_sConfigName;
-							this._mycommandFrm.m_sSeltCogDir = text2;
-							string text3 = this._myXml.ReadCurMouseMode(text2);
+							this._mycommandFrm.m_sSeltCogDir = configCopyDir;
+							string mouseModeText = this._myXml.ReadCurMouseMode(configCopyDir);
 							// Non-numeric text or null gives 0, so the copy takes the mouse's mode.
-							int startIndex;
-							int.TryParse(text3, out startIndex);
+							int mouseMode;
+							int.TryParse(mouseModeText, out mouseMode);
 							// This must run before LoadSetup, because it may rewrite the copy's
 							// DPI and mode.
-							this.SetCurSetupPutin(startIndex,text2);
-							this._mycommandFrm.LoadSetup(text2);
+							this.SetCurSetupPutin(mouseMode,configCopyDir);
+							this._mycommandFrm.LoadSetup(configCopyDir);
 							FrmMain.FrmMy.setupFrm.Initdata(this._mycommandFrm._conKeyVar);
 							this.Close();
 						}
