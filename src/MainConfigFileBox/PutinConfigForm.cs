@@ -77,7 +77,7 @@ namespace FL600.MainConfigFileBox
 				// Skipped in the designer, so the extended style applies only at runtime.
 				if (!base.DesignMode)
 				{
-					result.ExStyle |= 33554432;
+					result.ExStyle |= 0x02000000; // WS_EX_COMPOSITED
 				}
 				return result;
 			}
